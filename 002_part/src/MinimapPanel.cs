@@ -1,0 +1,7 @@
+using UnityEngine;
+/// <summary>
+/// Minimap panel class.
+/// </summary>
+public class MinimapPanel : MonoBehaviour 
+{
+}
