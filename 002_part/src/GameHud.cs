@@ -6,6 +6,7 @@ using DG.Tweening.Plugins;
 using DG.Tweening.Plugins.Options;
 using UnityEngine.SceneManagement;
 using System;
+using AppUtilities;
 
 //main class that handles the data logic for each level
 public class GameHud : CustomUnitySingleton<GameHud>
@@ -17,7 +18,8 @@ public class GameHud : CustomUnitySingleton<GameHud>
 		Pause,
 		Init,
 		Game,
-		End
+		End,
+		Error
 	}
 
 	/// <summary>
@@ -636,7 +638,10 @@ public class GameHud : CustomUnitySingleton<GameHud>
 	{
 		currentState = ParkingState.End;
 
+		SetReward();
 		DataManager.Instance.levelComplete(finalStars);
+		for (int i = 0; i < finalStars; i++)
+			starsObjects[i].SetActive(true);
 		CustomUnitySingletonPersistent<AnalyticsManager>.Instance.levelEvent("LevelWin", finalStars);
 
 		UserInterface.Instance.setNewBasePanel(null, () =>

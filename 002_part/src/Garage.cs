@@ -2,6 +2,7 @@ using System.Collections;
 using SmartLocalization;
 using UnityEngine;
 using UnityEngine.UI;
+using AppUtilities;
 
 /// <summary>
 /// Garage screen: shows one car at a time from carsArray, selected by the persisted current car
@@ -178,7 +179,7 @@ public class Garage : CustomUnitySingleton<Garage>
 			// Random.Range with ints excludes the upper bound, so this picks one of thumbs 0 to 5
 			// and needs at least six thumbs.
 			string link = CustomUnitySingletonPersistent<LocalDataManager>.Instance.localData.crossPromotion.thumbs[Random.Range(0, 6)].link.getPlatformValue;
-			Utils.OpenURL(link);
+			UtilParking.OpenURL(link);
 		
 			// The car is granted as soon as the link opens, with no check that the promoted app
 			// was installed.

@@ -253,7 +253,7 @@ public class LevelClass : MonoBehaviour {
 					// cop in the array, not necessarily the nearest one.
 					if(game.player.GetComponent<IRDSNavigateTWaypoints> ().currentWaypoint == copsArray[0].GetComponent<IRDSNavigateTWaypoints>().currentWaypoint) {
 						for(int i = 0; i < copsArray.Length; i++) {
-							copsArray[i].GetComponent<RigidbodyPause>().copPause = false;
+							copsArray[i].GetComponent<RigidbodyPauseCop>().copPause = false;
 						}
 					}
 				}

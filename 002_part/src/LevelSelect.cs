@@ -33,6 +33,7 @@ public class LevelSelect : MonoBehaviour
 	/// </summary>
 	void OnEnable ()
 	{
+		currentPack = DataManager.Instance.persistentObject.currentCar < 3 ? 0 : 1;
 		for (int i = 0; i < levelButtons.Length; i++)
 		{
 			levelButtons[i].GetComponent<LevelButton>().setButton(i, DataManager.Instance.isLevelActive(currentPack, i), DataManager.Instance.persistentObject.starsLevels[ DataManager.Instance.getLevelNormal(i) ], clickLevel);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AppUtilities;
 
 public class Preloader1 : MonoBehaviour
 {
