@@ -78,10 +78,15 @@ public class IRDSPlaceCars : MonoBehaviour
 [RequireComponent(typeof(IRDSPlaceCars))]
 public class IRDSStatistics : MonoBehaviour
 {
+	// An active race gets its cars: placed if there are none, else back on the grid with wrecked ones replaced.
 	public void StartTheRace()
 	{
 		IRDSPlaceCars place = GetComponent<IRDSPlaceCars>();
-		if (gameObject.activeInHierarchy && !place.hasLiveCars)
+		if (!gameObject.activeInHierarchy)
+			return;
+		if (place.hasLiveCars)
+			place.RestartRaceAutoPositionCarsOnGrid();
+		else
 			place.PlaceCars();
 	}
 

@@ -165,6 +165,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
 	public GameObject[] rewards;
 
 	internal bool shieldActivatedBool = false;
+	bool rewardPaid;
 
 
 
@@ -638,7 +639,11 @@ public class GameHud : CustomUnitySingleton<GameHud>
 	{
 		currentState = ParkingState.End;
 
-		SetReward();
+		if (!rewardPaid)
+		{
+			rewardPaid = true;
+			SetReward();
+		}
 		DataManager.Instance.levelComplete(finalStars);
 		for (int i = 0; i < finalStars; i++)
 			starsObjects[i].SetActive(true);
@@ -879,6 +884,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
 	public void mUpdate()
 	{
 		currentState = ParkingState.Init;
+		rewardPaid = false;
 		currentLevel = LevelContainer.Instance.currentLevel;
 		statistics[dataManager.currentLevelNormal].StartTheRace();
 
