@@ -186,6 +186,8 @@ public class LevelTests : GameTest
 		Do("set Criminal1 CarHealth criminalCarHealth 0", "wait 1");
 		Assert.True(On("CompletePanel"));
 		Assert.DoesNotContain("I Won!", Log);
+		// It calls winGame every frame; the reward is paid once.
+		Assert.Equal(5000, Save.diamonds);
 	}
 
 	[Fact]
