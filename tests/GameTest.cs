@@ -32,6 +32,12 @@ public abstract class GameTest : IDisposable
 		Do("wait 3");
 	}
 
+	// In a cop level: throttle up, then two rams a second apart wreck the only criminal and win.
+	protected void RamToWin()
+	{
+		Do("press Throttle", "wait 2", "collide Player Criminal1", "wait 1", "collide Player Criminal1", "wait 2");
+	}
+
 	public void Dispose()
 	{
 		Console.SetOut(console);

@@ -15,7 +15,6 @@ public class LevelTests : GameTest
 		Do("tap PlayButton", "wait 1", "tap Level1", "wait 1", "tap StartIndications", "wait 1", "tap " + tutorial);
 	}
 	void Criminal() { ToLevel(3, "CriminalTutorial"); Do("wait 3"); }
-	void WinCop() { Do("press Throttle", "wait 1", "collide Player Criminal1", "wait 1", "collide Player Criminal1", "wait 1"); }
 	void Checkpoints() { Do("trigger Player Checkpoint1", "trigger Player Checkpoint2", "trigger Player Checkpoint3", "wait 1"); }
 	void Restart(string tutorial) { Do("tap RestartButton", "wait 1", "tap StartIndications", "wait 1", "tap " + tutorial, "wait 3"); }
 
@@ -60,7 +59,7 @@ public class LevelTests : GameTest
 	{
 		Boot();
 		PlayLevel(1);
-		WinCop();
+		RamToWin();
 		Do("tap " + button, "wait 2");
 		Assert.False(On("CompletePanel"));
 		bool inLevel = button == "ContinueButton" || button == "RestartButton";
@@ -212,14 +211,14 @@ public class LevelTests : GameTest
 		PlayLevel(1);
 		// The wreck adds 30 s: 80 ends near 108 (2 stars), 20 near 48 (1 star).
 		Do("set Level0 LevelClass timeCounter 80");
-		WinCop();
+		RamToWin();
 		Do("wait 2");
 		Assert.Equal(3000, Save.diamonds);
 		Assert.True(On("Star2"));
 		Assert.False(On("Star3"));
 		Restart("PoliceTutorial");
 		Do("set Level0 LevelClass timeCounter 20");
-		WinCop();
+		RamToWin();
 		Assert.Equal(5000, Save.diamonds);
 		Assert.True(On("Star1"));
 		Assert.False(On("Star2"));

@@ -135,7 +135,7 @@ public class MenuTests : GameTest
 	{
 		Boot();
 		PlayLevel(1);
-		Do("press Throttle", "wait 2", "collide Player Criminal1", "wait 1", "collide Player Criminal1", "wait 2");
+		RamToWin();
 		Assert.True(On("CompletePanel"));
 		Do("tap MenuButton", "wait 2", "tap PlayButton", "wait 1");
 		Assert.True(!Locked("Level2") && Locked("Level3"));

@@ -13,7 +13,7 @@ public class SceneTests : GameTest
 	void Win(params string[] start)
 	{
 		Do(start);
-		Do("press Throttle", "wait 2", "collide Player Criminal1", "wait 1", "collide Player Criminal1", "wait 2");
+		RamToWin();
 	}
 
 	[Fact]
