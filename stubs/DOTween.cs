@@ -9,10 +9,8 @@ namespace DG.Tweening
 	public class Tween
 	{
 		internal float delay, elapsed;
-		internal bool ignoreTimeScale, killed;
+		internal bool ignoreTimeScale;
 		internal TweenCallback onComplete;
-
-		public void Kill() { killed = true; }
 	}
 
 	public static class DOVirtual
@@ -40,15 +38,10 @@ namespace DG.Tweening
 		void Update()
 		{
 			foreach (Tween t in tweens.ToArray()) {
-				if (!t.killed) {
-					t.elapsed += t.ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-					if (t.elapsed < t.delay)
-						continue;
-				}
-				tweens.Remove(t);
-				if (t.killed)
+				t.elapsed += t.ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+				if (t.elapsed < t.delay)
 					continue;
-				t.killed = true;
+				tweens.Remove(t);
 				try { t.onComplete?.Invoke(); }
 				catch (System.Exception e) { Debug.LogException(e); }
 			}

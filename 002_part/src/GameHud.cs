@@ -632,8 +632,8 @@ public class GameHud : CustomUnitySingleton<GameHud>
 
 	/// <summary>
 	/// State is set to End first so Update stops ticking the level while the win panel opens.
-	/// finalStars is evaluated twice, once for saving and once for analytics; both read the same
-	/// level values in the same frame.
+	/// The reward is paid once per level start; then finalStars is saved, lights that many stars and
+	/// goes to analytics, all from the same level values in the same frame.
 	/// </summary>
 	public void winGame()
 	{

@@ -25,10 +25,8 @@ namespace UnityEngine {
 
 	// What a contact reported by the host is about: the other object.
 	public class Collision {
-		internal Collision(GameObject other) { gameObject = other; collider = other.GetComponent<Collider>(); }
+		internal Collision(GameObject other) { gameObject = other; }
 		public GameObject gameObject { get; }
-		public Collider collider { get; }
-		public Transform transform => gameObject.transform;
 	}
 
 	public class Collider : Component {}
@@ -63,7 +61,6 @@ namespace UnityEngine {
 		public bool mute, loop;
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
 	}
 
 	public class Canvas : Behaviour {}

@@ -55,7 +55,6 @@ namespace UnityEngine {
 			objects.Clear(); prefabs.Clear(); coroutines.Clear(); destroys.Clear();
 			pendingScene = null;
 			building = inFrame = false;
-			SceneManagement.SceneManager.active = "";
 			CrashLog.CrashReporting.id = null;
 			Time.Reset();
 			Input.Reset();
@@ -215,7 +214,6 @@ namespace UnityEngine {
 
 		// Destroys what is not DontDestroyOnLoad, runs the builder with messages deferred, then Awake+OnEnable.
 		internal static void Load(string name) {
-			SceneManagement.SceneManager.active = name;
 			for (int pass = 0; pass < 3; pass++)
 				foreach (var g in objects.ToArray()) if (!g.destroyed && g.transform._parent is null && !g.ddol) DestroyNow(g);
 			building = true;
@@ -227,13 +225,8 @@ namespace UnityEngine {
 }
 
 namespace UnityEngine.SceneManagement {
-	public struct Scene {
-		public string name { get; internal set; }
-	}
-
 	public static class SceneManager {
 		internal static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-		internal static string active = "";
 		public static void Register(string name, Action builder) => builders[name] = builder;
 		// Outside a frame at once, inside a frame at its end.
 		public static void LoadScene(string sceneName) {
@@ -242,6 +235,5 @@ namespace UnityEngine.SceneManagement {
 			if (Engine.inFrame) Engine.pendingScene = sceneName;
 			else Engine.Load(sceneName);
 		}
-		public static Scene GetActiveScene() => new Scene { name = active };
 	}
 }

@@ -74,12 +74,7 @@ namespace UnityEngine {
 			return default;
 		}
 		public bool CompareTag(string tag) => this.tag == tag;
-		public void SendMessage(string methodName) => Engine.SendAll(this, methodName, null);
 
-		public static GameObject Find(string name) {
-			foreach (var g in Engine.objects) if (g.name == name && g.activeInHierarchy) return g;
-			return null;
-		}
 		public static GameObject FindGameObjectWithTag(string tag) {
 			foreach (var g in Engine.objects) if (g.tag == tag && g.activeInHierarchy) return g;
 			return null;
@@ -99,8 +94,6 @@ namespace UnityEngine {
 		public override string name { get => go.name; set => go.name = value; }
 		public string tag { get => go.tag; set => go.tag = value; }
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 		public bool CompareTag(string tag) => go.tag == tag;
@@ -116,7 +109,6 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-		public void StopAllCoroutines() => Engine.StopCoroutines(this);
 		public static void print(object message) => Debug.Log(message);
 	}
 

@@ -12,8 +12,6 @@ using System.Text.Json.Serialization.Metadata;
 namespace UnityEngine {
 	public static class Time {
 		internal static double t, ut;
-		public static float time => (float)t;
-		public static float unscaledTime => (float)ut;
 		public static float deltaTime { get; private set; }
 		public static float fixedDeltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
@@ -64,7 +62,6 @@ namespace UnityEngine {
 	// Every line goes to Console.Out.
 	public static class Debug {
 		public static void Log(object message) => Console.Out.WriteLine(message);
-		public static void LogWarning(object message) => Console.Out.WriteLine("Warning: " + message);
 		public static void LogError(object message) => Console.Out.WriteLine("Error: " + message);
 		public static void LogException(Exception exception) {
 			string s = exception.GetType().Name + ": " + exception.Message;
@@ -89,7 +86,7 @@ namespace UnityEngine {
 			Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName))).ToLowerInvariant();
 	}
 
-	// Kept in <persistentDataPath>/playerprefs.json, written on every change; values tagged i:, f: or s:.
+	// Kept in <persistentDataPath>/playerprefs.json, written on every change; values tagged i: or s:.
 	public static class PlayerPrefs {
 		static Dictionary<string, string> prefs;
 		static string loadedFrom;
@@ -106,14 +103,10 @@ namespace UnityEngine {
 		static string Get(string key, string kind) => P.TryGetValue(key, out var v) && v.StartsWith(kind) ? v.Substring(2) : null;
 		static void Set(string key, string value) { P[key] = value; Save(); }
 		public static int GetInt(string key, int defaultValue = 0) { var v = Get(key, "i:"); return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture); }
-		public static float GetFloat(string key, float defaultValue = 0) { var v = Get(key, "f:"); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
 		public static string GetString(string key, string defaultValue = "") => Get(key, "s:") ?? defaultValue;
 		public static void SetInt(string key, int value) => Set(key, "i:" + value.ToString(CultureInfo.InvariantCulture));
-		public static void SetFloat(string key, float value) => Set(key, "f:" + value.ToString("R", CultureInfo.InvariantCulture));
 		public static void SetString(string key, string value) => Set(key, "s:" + value);
 		public static bool HasKey(string key) => P.ContainsKey(key);
-		public static void DeleteKey(string key) { P.Remove(key); Save(); }
-		public static void DeleteAll() { P.Clear(); Save(); }
 		public static void Save() {
 			Directory.CreateDirectory(Application.persistentDataPath);
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(P));

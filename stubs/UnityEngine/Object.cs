@@ -19,11 +19,8 @@ namespace UnityEngine {
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 
-		public static Object Instantiate(Object original) => Clone(original, null, false, default, default);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, true, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, default, default);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, true, position, rotation);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, default, default);
+		public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, false, default, default);
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, true, position, rotation);
 
 		public static void Destroy(Object obj, float t = 0f) => Engine.QueueDestroy(obj, t);
 		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
@@ -38,7 +35,7 @@ namespace UnityEngine {
 		}
 
 		// Copies the hierarchy, MemberwiseClones each component, then points references into the copy.
-		static Object Clone(Object original, Transform parent, bool posed, Vector3 pos, Quaternion rot) {
+		static Object Clone(Object original, bool posed, Vector3 pos, Quaternion rot) {
 			if (Dead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			if (original is not GameObject && original is not Component) {
 				var o = (Object)original.MemberwiseClone();
@@ -52,8 +49,7 @@ namespace UnityEngine {
 			root.name = src.name + "(Clone)";
 			foreach (var v in map.Values) if (v is Component c && c is not Transform) Remap(c, map);
 			var t = root.transform;
-			if (parent is not null) { t._parent = parent; parent.children.Add(t); }
-			else if (posed) { t.localPosition = pos; t.localRotation = rot; }
+			if (posed) { t.localPosition = pos; t.localRotation = rot; }
 			else { t.localPosition = src.transform.position; t.localRotation = src.transform.rotation; }
 			Engine.objects.AddRange(made);
 			if (root.activeInHierarchy) Engine.Activate(root);

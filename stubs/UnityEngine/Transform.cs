@@ -20,7 +20,6 @@ namespace UnityEngine {
 			set => localRotation = _parent is null ? value : Quaternion.Inverse(_parent.rotation) * value;
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
 

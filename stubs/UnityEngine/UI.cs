@@ -12,7 +12,6 @@ namespace UnityEngine.Events
 	public abstract class UnityEventBase : ICloneable
 	{
 		protected List<Delegate> listeners = new List<Delegate>();
-		public void RemoveAllListeners() { listeners.Clear(); }
 		protected void Add(Delegate d) { if (d != null) listeners.Add(d); }
 		protected void Remove(Delegate d) { listeners.RemoveAll(l => l.Equals(d)); }
 		protected void Call(Action<Delegate> call)
@@ -57,7 +56,6 @@ namespace UnityEngine.UI
 	public class Image : MonoBehaviour
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 	}
 
 	public class Button : MonoBehaviour
@@ -83,15 +81,14 @@ namespace UnityEngine.UI
 	{
 		public class SliderEvent : UnityEvent<float> {}
 		public SliderEvent onValueChanged = new SliderEvent();
-		float m_MinValue, m_MaxValue = 1f, m_Value;
-		public float minValue { get { return m_MinValue; } set { if (m_MinValue != value) { m_MinValue = value; this.value = m_Value; } } }
+		float m_MaxValue = 1f, m_Value;
 		public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue != value) { m_MaxValue = value; this.value = m_Value; } } }
 		public float value
 		{
 			get { return m_Value; }
 			set
 			{
-				float v = Mathf.Clamp(value, m_MinValue, m_MaxValue);
+				float v = Mathf.Clamp(value, 0f, m_MaxValue);
 				if (m_Value == v) return;
 				m_Value = v;
 				onValueChanged.Invoke(v);

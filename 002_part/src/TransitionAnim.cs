@@ -1,21 +1,6 @@
-using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
+using System;
 using AppUtilities;
-
-// The UI screens, indexes into UserInterface.screenObjects.
-public enum ScreenName {
-	Game = 0,
-	Titlescreen = 1
-}
-
-// Persistent scene navigator.
-public class TransitionManager : CustomUnitySingletonPersistent<TransitionManager> {
-
-	public void navigateToScene (string sceneName) {
-		SceneManager.LoadScene(sceneName);
-	}
-}
 
 // The panel that covers the screen while UserInterface switches screens.
 public class TransitionAnim : MonoBehaviour {
