@@ -19,8 +19,10 @@ public static class Program
 		while ((line = Console.ReadLine()) != null)
 		{
 			if (echo) Console.WriteLine("> " + line);
-			if (!Shell.Execute(line)) break;
+			if (!Shell.Execute(line)) return 0;
 		}
+		// The end of the input ends the host as quit does.
+		Shell.Execute("quit");
 		return 0;
 	}
 }

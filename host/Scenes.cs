@@ -176,6 +176,7 @@ public static class Scenes
 		GO("Arrow", c);
 		if (kind == 0)
 		{
+			Add<PlayerCarHealth>(c);
 			var p = Add<PlayerCollectiblesSystem>(c);
 			p.shieldSpawn = GO("Shield", c, false);
 			p.bulletSpawnTransform = GO("BulletSpawn", c, true, 3).transform;
@@ -348,11 +349,16 @@ public static class Scenes
 		var s = Add<Settings>(st);
 		s.musicToggle = Tgl("MusicToggle", st);
 		s.soundToggle = Tgl("SoundToggle", st);
-		s.controlToggles = new[] { Tgl("ControlButtons", st, true), Tgl("ControlTilt", st) };
-		s.positionToggles = new[] { Tgl("PositionLeft", st), Tgl("PositionRight", st, true) };
+		// Each pair is a ToggleGroup: radio buttons.
+		var cg = Add<ToggleGroup>(GO("ControlGroup", st));
+		var pg = Add<ToggleGroup>(GO("PositionGroup", st));
+		s.controlToggles = new[] { Tgl("ControlButtons", cg.gameObject, true), Tgl("ControlTilt", cg.gameObject) };
+		s.positionToggles = new[] { Tgl("PositionLeft", pg.gameObject), Tgl("PositionRight", pg.gameObject, true) };
 		for (int i = 0; i < 2; i++)
 		{
 			int k = i;
+			s.controlToggles[i].group = cg;
+			s.positionToggles[i].group = pg;
 			s.controlToggles[i].onValueChanged.AddListener(v => s.updateControlToggles(k));
 			s.positionToggles[i].onValueChanged.AddListener(v => s.updatePositionToggles(k));
 		}
@@ -369,7 +375,9 @@ public static class Scenes
 		h.garageObject = g3d;
 		h.particleSystem = Prefab("Explosion", "FxTemporaire");
 		h.tire = Prefab("Tire", "DestroyGO");
-		h.bulletPrefab = Add<Rigidbody>(Prefab("Bullet", "DestroyGO"));
+		var bullet = Prefab("Bullet", "DestroyGO");
+		Add<Bullet>(bullet);
+		h.bulletPrefab = Add<Rigidbody>(bullet);
 		h.trapPrefab = Prefab("Trap", "DestroyGO");
 
 		var hud = h.hudPanel = ui.hudPanel = GO("Hud", hudGo);

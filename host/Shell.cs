@@ -1,5 +1,6 @@
 // The host's commands: boots a scene, then turns each typed line into taps, contacts, inspector edits or time.
-// After every command except wait, show and quit it runs one Engine.Step(), so Start and frame effects happen.
+// After every command except wait, show and quit it runs one Engine.Step(), so Start and frame effects happen;
+// quit sends OnApplicationQuit.
 using System;
 using System.Globalization;
 using System.IO;
@@ -35,7 +36,7 @@ public static class Shell
 		var w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0 || w[0].StartsWith("#")) return true;
 		string cmd = w[0].ToLowerInvariant(), rest = line.Substring(w[0].Length).Trim();
-		if (cmd == "quit") return false;
+		if (cmd == "quit") { Engine.Quit(); return false; }
 		try
 		{
 			Run(cmd, w, rest);
@@ -74,7 +75,8 @@ public static class Shell
 			case "set": Set(w); break;
 			case "show": Show(rest); break;
 			case "load": SceneManager.LoadScene(Arg(w, 1)); break;
-			default: throw new HostError("unknown command " + cmd + " (wait tap press release axis key collide trigger call add set show load quit)");
+			case "orientation": Input.deviceOrientation = Enum.Parse<DeviceOrientation>(Arg(w, 1), true); break;
+			default: throw new HostError("unknown command " + cmd + " (wait tap press release axis key collide trigger call add set show load orientation quit)");
 		}
 	}
 
@@ -133,8 +135,16 @@ public static class Shell
 		return c;
 	}
 
+	// An array from a comma-separated list, each item converted as a single value is.
 	static object Conv(string s, Type t)
 	{
+		if (t.IsArray)
+		{
+			var items = s.Split(',');
+			var a = Array.CreateInstance(t.GetElementType(), items.Length);
+			for (int i = 0; i < items.Length; i++) a.SetValue(Conv(items[i].Trim(), t.GetElementType()), i);
+			return a;
+		}
 		if (t == typeof(GameObject)) return Need(s);
 		if (typeof(Component).IsAssignableFrom(t)) return Comp(s, t.Name);
 		if (t.IsEnum) return Enum.Parse(t, s, true);

@@ -108,6 +108,7 @@ public class IRDSStatistics : MonoBehaviour
 }
 
 // Drives the car while enabled: speed (km/h) from throttle and brake, steering turns the heading.
+// While autoThrottle is on, the player's car drives as if the throttle were held.
 public class IRDSCarControllInput : MonoBehaviour
 {
 	public float maxSpeed = 120f;
@@ -125,9 +126,10 @@ public class IRDSCarControllInput : MonoBehaviour
 		float dt = Time.deltaTime;
 		IRDSDrivetrain drivetrain = GetComponent<IRDSDrivetrain>();
 		bool nitro = drivetrain != null && drivetrain.useNitro && drivetrain.nitroFuel > 0f;
+		float held = IRDSLevelLoadVariables.Instance.autoThrottle && CompareTag("Player") ? 1f : throttle;
 		// Nitro: 40 km/h beyond top speed and 40 km/h/s more; without throttle the car coasts down.
 		float top = maxSpeed + (nitro ? 40f : 0f);
-		float next = speed + (throttle * 40f + (nitro ? 40f : 0f) - brake * 80f - (throttle > 0f ? 0f : 5f)) * dt;
+		float next = speed + (held * 40f + (nitro ? 40f : 0f) - brake * 80f - (held > 0f ? 0f : 5f)) * dt;
 		speed = next > top ? Mathf.Max(top, speed - 30f * dt) : Mathf.Max(0f, next);
 		Vector3 euler = transform.eulerAngles;
 		euler.y += steer * 60f * Mathf.Clamp01(speed / 30f) * dt;

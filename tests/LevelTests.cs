@@ -15,6 +15,9 @@ public class LevelTests : GameTest
 		Do("tap PlayButton", "wait 1", "tap Level1", "wait 1", "tap StartIndications", "wait 1", "tap " + tutorial);
 	}
 	void Criminal() { ToLevel(3, "CriminalTutorial"); Do("wait 3"); }
+	// Cop contacts, a frame apart, as the physics engine reports them.
+	void Contacts(int n) { for (int i = 0; i < n; i++) Do("collide Cop1 Player"); }
+	float Health() { return Get<Slider>("PlayerHealth").value; }
 	void Checkpoints() { Do("trigger Player Checkpoint1", "trigger Player Checkpoint2", "trigger Player Checkpoint3", "wait 1"); }
 	void Restart(string tutorial) { Do("tap RestartButton", "wait 1", "tap StartIndications", "wait 1", "tap " + tutorial, "wait 3"); }
 
@@ -106,15 +109,24 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void TimeOverOffersContinueForMoreThan1000DiamondsOrAVideo()
+	public void ContinuePanelNamesItsReasonAndContinuesByVideoOrForMoreThan1000Diamonds()
 	{
 		Boot();
 		Criminal();
+		float left = Secs();
+		Contacts(10);
+		Do("wait 1");
+		Assert.False(On("Hud"));
+		Assert.Equal("CRASHED", TextOf("Title"));
+		Assert.Equal("Get 4 life points and 60 seconds", TextOf("HcText"));
+		Do("tap ContinueVideo", "wait 1");
+		Assert.Contains("AdColony: playing V4VC video", Log);
+		Assert.Equal(4, Health());
+		Assert.InRange(Secs() - left, 58, 60);
+
 		Save.diamonds = 1000;
 		Do("set Level6 LevelClass timeCounter 0.5", "wait 1");
-		Assert.False(On("Hud"));
-		Assert.Equal("Get 4 life points and 60 seconds", TextOf("HcText"));
-		Assert.True(On("ContinueVideo"));
+		Assert.Equal("Time over", TextOf("Title"));
 		Do("tap ContinueDiamonds", "wait 1");
 		Assert.True(On("Store"));
 		Assert.Equal(1000, Save.diamonds);
@@ -124,11 +136,11 @@ public class LevelTests : GameTest
 		Assert.Equal(1, Save.diamonds);
 		Assert.InRange(Secs(), 58, 60);
 
-		Do("set Level6 LevelClass timeCounter 0.5", "wait 1", "tap ContinueVideo", "wait 1");
-		Assert.Contains("AdColony: playing V4VC video", Log);
-		Assert.InRange(Secs(), 58, 60);
-
-		Do("set Level6 LevelClass timeCounter 0.5", "wait 1", "tap Abandon", "wait 1");
+		// Each continue gave 4 health: 8 contacts crash again.
+		Contacts(8);
+		Do("wait 1");
+		Assert.Equal("CRASHED", TextOf("Title"));
+		Do("tap Abandon", "wait 1");
 		Assert.True(On("FailPanelCriminal"));
 		Assert.False(On("Hud"));
 		Assert.Equal(1, Save.diamonds);
@@ -168,6 +180,16 @@ public class LevelTests : GameTest
 		Do("call GameHud GameHud PowerUpItem 4", "tap Trap");
 		Assert.NotNull(Find("Trap(Clone)"));
 		Assert.True(On("EmptySlot"));
+
+		// The criminal's collectible shields it from a bullet and a ram until shieldTime has passed; two bullets then win.
+		Do("trigger Criminal1 Collectible2", "call GameHud GameHud PowerUpItem 1", "tap Bullets", "collide Bullet(Clone) Criminal1", "wait 1",
+			"collide Player Criminal1", "wait 1");
+		Assert.False(On("Collectible2"));
+		Assert.Equal(2, Get<Slider>("HealthSlider").value);
+		Do("wait 3", "tap Bullets", "collide Bullet(Clone) Criminal1", "wait 1");
+		Assert.Equal(1, Get<Slider>("HealthSlider").value);
+		Do("tap Bullets", "collide Bullet(Clone) Criminal1", "wait 1");
+		Assert.True(On("CompletePanel"));
 	}
 
 	[Fact]
@@ -230,13 +252,20 @@ public class LevelTests : GameTest
 	{
 		Boot();
 		Criminal();
-		Do("set Level6 LevelClass playerHealth 5");
+		Contacts(4);
+		Assert.Equal(6, Health());
+		Assert.True(On("PlayerHitHud"));
+		Do("call GameHud GameHud PowerUpItem 3", "tap Shield");
+		Contacts(1);
+		Do("wait 5.5");
+		Assert.Equal(6, Health());
+		Contacts(1);
 		Checkpoints();
 		Assert.Equal(3000, Save.diamonds);
 		Assert.Equal(2, Save.starsLevels[6]);
 		Assert.False(On("Star3"));
 		Restart("CriminalTutorial");
-		Do("set Level6 LevelClass playerHealth 4.9");
+		Contacts(6);
 		Checkpoints();
 		Assert.Equal(5000, Save.diamonds);
 		Assert.True(On("Star1"));

@@ -156,11 +156,28 @@ public class MenuTests : GameTest
 	public void ControlSettingsSetSteering()
 	{
 		Boot();
-		Do("tap SettingsButton", "wait 1", "tap PositionLeft", "set SensitivitySlider Slider value 0.25", "tap Back", "wait 1");
+		Do("tap SettingsButton", "wait 1", "tap PositionLeft", "tap PositionLeft", "tap ControlTilt", "set SensitivitySlider Slider value 0.25");
+		Assert.True(Get<Toggle>("PositionLeft").isOn && !Get<Toggle>("PositionRight").isOn && !Get<Toggle>("ControlButtons").isOn);
+		Do("tap Back", "wait 1");
 		Assert.Equal(0, Save.steerPosition);
 		PlayLevel(1);
+		// Tilt control drives with the auto-throttle.
+		Assert.True(Get<IRDSCarControllInput>("Player").GetCarSpeed() > 15);
 		Do("press SteerRight");
 		Assert.Equal(0.4f, Get<GameController>("Controls").steer, 4);
+	}
+
+	[Fact]
+	public void ChangesWithoutASaveAreKeptWhenTheHostQuits()
+	{
+		BootWith(3000);
+		Do("tap SettingsButton", "wait 1", "set SensitivitySlider Slider value 0.9", "tap Back", "wait 1", "tap RightButton", "tap RightButton", "tap RightButton");
+		PlayLevel(1);
+		Do("set Level6 LevelClass timeCounter 0.5", "wait 1", "tap ContinueDiamonds", "wait 1", "quit");
+		Restart();
+		Assert.Equal(2000, Save.diamonds);
+		Assert.Equal(0.9f, Save.steerSensitivity);
+		Assert.Equal(3, Save.currentCar);
 	}
 
 	[Fact]

@@ -20,6 +20,16 @@ public class DataManager : CustomUnitySingletonPersistent<DataManager> {
 			: new PersistentObjectData();
 	}
 
+	// What the callers changed without a save is kept when the game closes or goes to the background.
+	void OnApplicationQuit() {
+		save();
+	}
+
+	void OnApplicationPause(bool paused) {
+		if (paused)
+			save();
+	}
+
 	public void save() {
 		PlayerPrefs.SetString("persistentObject", JsonUtility.ToJson(persistentObject));
 		PlayerPrefs.Save();

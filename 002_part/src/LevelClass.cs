@@ -206,6 +206,7 @@ public class LevelClass : MonoBehaviour {
 			// continue panel is opened.
 			if (timeCounter < 0) {
 				timeCounter = 0;
+				game.failReasonIndex = 1;
 				game.HContinuePanel();
 			}
 
@@ -225,6 +226,7 @@ public class LevelClass : MonoBehaviour {
 			// Health below 1 counts as wrecked; the state check limits this to active play.
 			if (playerHealth < 1 && CustomUnitySingleton<GameHud>.Instance.currentState == GameHud.ParkingState.Game) {
 				playerHealth = 0;
+				game.failReasonIndex = 0;
 				game.HContinuePanel();
 			}
 
@@ -279,6 +281,7 @@ public class LevelClass : MonoBehaviour {
 
 			if (timeCounter < 0) {
 				timeCounter = 0;
+				game.failReasonIndex = 1;
 				game.HContinuePanel();
 			}
 		}

@@ -48,6 +48,11 @@ namespace UnityEngine {
 			while (Time.ut < end) Step();
 		}
 
+		// The application quits: OnApplicationQuit to the live components.
+		public static void Quit() {
+			foreach (var c in Live()) if (c.awoken) Send(c, "OnApplicationQuit");
+		}
+
 		// Drops every object, coroutine and queue silently; time and input back to their start. For tests.
 		public static void Reset() {
 			foreach (var g in objects) Kill(g);
@@ -214,6 +219,7 @@ namespace UnityEngine {
 
 		// Destroys what is not DontDestroyOnLoad, runs the builder with messages deferred, then Awake+OnEnable.
 		internal static void Load(string name) {
+			GUI.Clear();
 			for (int pass = 0; pass < 3; pass++)
 				foreach (var g in objects.ToArray()) if (!g.destroyed && g.transform._parent is null && !g.ddol) DestroyNow(g);
 			building = true;

@@ -69,12 +69,31 @@ namespace UnityEngine.UI
 	{
 		public class ToggleEvent : UnityEvent<bool> {}
 		public ToggleEvent onValueChanged = new ToggleEvent();
+		ToggleGroup m_Group;
 		bool m_IsOn;
+		public ToggleGroup group
+		{
+			get { return m_Group; }
+			set { m_Group?.toggles.Remove(this); m_Group = value; m_Group?.toggles.Add(this); }
+		}
+		// In a group, turning one on turns the others off first, and the one that is on can't be turned off.
 		public bool isOn
 		{
 			get { return m_IsOn; }
-			set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); }
+			set
+			{
+				if (m_IsOn == value || !value && m_Group != null && !m_Group.toggles.Exists(t => t != this && t.m_IsOn)) return;
+				m_IsOn = value;
+				if (value && m_Group != null)
+					foreach (var t in m_Group.toggles.ToArray()) if (t != this) t.isOn = false;
+				onValueChanged.Invoke(value);
+			}
 		}
+	}
+
+	public class ToggleGroup : MonoBehaviour
+	{
+		internal List<Toggle> toggles = new List<Toggle>();
 	}
 
 	public class Slider : MonoBehaviour
@@ -170,6 +189,13 @@ namespace UnityEngine
 			if (i < 0) return false;
 			taps.RemoveAt(i);
 			return true;
+		}
+
+		// A loaded scene starts with no labels drawn and no taps pending.
+		internal static void Clear()
+		{
+			frame = -1;
+			taps.Clear();
 		}
 
 		// Taps a label drawn in the last OnGUI pass; the next pass's matching GUI.Button returns true.
