@@ -12,6 +12,9 @@ public static class Vungle
 	// After init an ad is always ready: a new one is cached right after each play.
 	static bool initialised;
 
+	// Seconds of the 30-second ad the user watches before closing it.
+	public static double secondsWatched = 30;
+
 	public static void init(string androidAppId, string iosAppId)
 	{
 		initialised = true;
@@ -28,7 +31,7 @@ public static class Vungle
 		}
 		Debug.Log(incentivized ? "Vungle: playing incentivized ad" : "Vungle: playing ad");
 		onAdStartedEvent?.Invoke();
-		onAdViewedEvent?.Invoke(30, 30);
+		onAdViewedEvent?.Invoke(secondsWatched, 30);
 		onAdEndedEvent?.Invoke();
 		onCachedAdAvailableEvent?.Invoke();
 	}

@@ -87,6 +87,11 @@ public class LevelTests : GameTest
 		Do("wait 0.6", "release Throttle", "wait 1");
 		Assert.False(cop.copPause);
 		Assert.True(cop.transform.position.z > 30);
+		// Paused and released again, a cop gets its speed back once, not on every physics step.
+		var body = Get<Rigidbody>("Cop1");
+		body.velocity = new Vector3(0, 0, 5);
+		Do("set Cop1 RigidbodyPauseCop copPause true", "set Cop1 RigidbodyPauseCop copPause false", "wait 1");
+		Assert.Equal(5, body.velocity.z);
 
 		Do("tap FlipButton");
 		Assert.Equal("x1", TextOf("RespawnsLeft"));
@@ -193,7 +198,7 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void EnemiesToChaseShowsTheClosestCriminalAndWinsWhenNoneIsLeft()
+	public void EnemiesToChaseShowsTheClosestCriminalWinsWhenNoneIsLeftAndLosesWhenTimeRunsOut()
 	{
 		Boot();
 		ToLevel(0, "PoliceTutorial");
@@ -209,6 +214,9 @@ public class LevelTests : GameTest
 		Assert.DoesNotContain("I Won!", Log);
 		// It calls winGame every frame; the reward is paid once.
 		Assert.Equal(5000, Save.diamonds);
+		Restart("PoliceTutorial");
+		Do("set Level0 EnemiesToChase timeLeft 0.1", "wait 0.5");
+		Assert.True(On("FailPanelCop"));
 	}
 
 	[Fact]
@@ -270,5 +278,34 @@ public class LevelTests : GameTest
 		Assert.Equal(5000, Save.diamonds);
 		Assert.True(On("Star1"));
 		Assert.False(On("Star2"));
+	}
+
+	[Fact]
+	public void CriminalLevelMovesCopsAheadOnlyWhenTheNearestFallsBehind()
+	{
+		Boot();
+		DataManager.Instance.unlockLevel(1, 2);
+		Do("tap RightButton", "tap RightButton", "tap RightButton");
+		PlayLevel(3);
+		Transform cop1 = Find("Cop1").transform, cop2 = Find("Cop2").transform;
+		float z2 = cop2.position.z;
+		cop1.position += new Vector3(0, 0, 400);
+		Do("wait 0.1");
+		Assert.Equal(z2, cop2.position.z);
+		cop2.position += new Vector3(0, 0, 400);
+		Do("wait 0.1");
+		int w = Get<IRDSNavigateTWaypoints>("Player").currentWaypoint;
+		Assert.Equal((w + 15) * 10, cop1.position.z);
+		Assert.Equal((w + 16) * 10, cop2.position.z);
+	}
+
+	[Fact]
+	public void LevelModeStartsWithoutItsInitialize()
+	{
+		Boot();
+		Criminal();
+		Do("add Level6 LevelMode", "wait 0.1");
+		Assert.DoesNotContain("Exception", Log);
+		Assert.Equal(0, Get<Slider>("PlayerHealth").maxValue);
 	}
 }

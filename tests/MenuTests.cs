@@ -131,12 +131,27 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void DesktopBuildPlaysTheShownCarWithoutBuyingIt()
+	{
+		Boot();
+		Application.platform = RuntimePlatform.WindowsPlayer;
+		Do("tap RightButton", "tap RightButton");
+		Assert.True(On("PlayButton") && !Save.boughtCars[2]);
+		PlayLevel(1);
+		Assert.Equal("Car2Level0", IRDSLevelLoadVariables.Instance.selectedCar);
+	}
+
+	[Fact]
 	public void WinningLevel1UnlocksLevel2()
 	{
 		Boot();
 		PlayLevel(1);
 		RamToWin();
 		Assert.True(On("CompletePanel"));
+		// The win panel sits on a null base; the cross-promo opened over it leaves navigation free.
+		Assert.True(On("CrossPromo"));
+		Do("call UserInterface UserInterface completeTransaction true", "wait 1");
+		Assert.True(On("Success") && !On("CrossPromo"));
 		Do("tap MenuButton", "wait 2", "tap PlayButton", "wait 1");
 		Assert.True(!Locked("Level2") && Locked("Level3"));
 	}

@@ -28,9 +28,15 @@ public class SceneTests : GameTest
 		Assert.DoesNotContain("AdColony: playing", Log);
 		Assert.Contains("Vungle: playing incentivized ad", Log);
 		Assert.False(Locked(2));
+		// A Vungle ad closed before its end gives no reward.
+		Vungle.secondsWatched = 10;
+		Do("tap Level3", "wait 1");
+		Vungle.secondsWatched = 30;
+		Assert.Equal(2, Count("Vungle: playing"));
+		Assert.True(Locked(3));
 		ads.adProviderObjects = all.Skip(2).ToArray();
 		Do("tap Level3", "wait 1");
-		Assert.Equal(1, Count("Vungle: playing"));
+		Assert.Equal(2, Count("Vungle: playing"));
 		Assert.True(Locked(3));
 	}
 

@@ -66,7 +66,7 @@ public class EnemiesToChase : CustomUnitySingleton<EnemiesToChase> {
 			
 			if (timeLeft < 0) {
 				timeLeft = 0;
-				CustomUnitySingleton<GameHud>.Instance.winGame();
+				CustomUnitySingleton<GameHud>.Instance.failCop();
 			}
 		}
 		

@@ -450,6 +450,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
 			currentLevel.timeCounter += 60f;
 			currentLevel.playerHealth += 4;
 			respawnsLeft ++;
+			respawnsLeftText.GetComponent<Text>().text = "x" + respawnsLeft;
 			currentLevel.respawnAI ();
 		}
 
@@ -475,6 +476,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
 				currentLevel.timeCounter += 60f;
 				currentLevel.playerHealth += 4;
 				respawnsLeft ++;
+				respawnsLeftText.GetComponent<Text>().text = "x" + respawnsLeft;
 				currentLevel.respawnAI ();
 			}
 

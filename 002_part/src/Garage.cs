@@ -259,7 +259,7 @@ public class Garage : CustomUnitySingleton<Garage>
 		DataManager.Instance.persistentObject.currentCar = carIndex;
 		currentUpgrade = globalUpgrade[carIndex];
 
-		if (DataManager.Instance.persistentObject.boughtCars[carIndex] && carIndex > 0 && loadedSettings != null)
+		if ((DataManager.Instance.persistentObject.boughtCars[carIndex] || !GameManager.isMobilePlatform) && carIndex > 0 && loadedSettings != null)
 		{
 			// Builds the scene key as "Car{index}Level{upgrade}", for example "Car2Level1".
 			loadedSettings.selectedCar = "Car" + DataManager.Instance.persistentObject.currentCar + "Level" + DataManager.Instance.persistentObject.globalUpgradeLevel[carIndex];

@@ -262,8 +262,8 @@ public class LevelClass : MonoBehaviour {
 
 				// When the nearest cop falls 150 units behind, cops are moved to 15 or more
 				// waypoints ahead of the player, alternating left and right lanes by index so they
-				// do not stack.
-				if(copDistance > 150) {
+				// do not stack. Only the last pass has found the nearest cop, so only it checks.
+				if(copDistance > 150 && go == copsArray[copsArray.Length - 1]) {
 					for(int i = 0; i < copsArray.Length; i++) {
 						if(i % 2 == 0) {
 							copsArray[i].GetComponent<IRDSCarControllerAI>().leftRespawnAtWaypoint(game.player.GetComponent<IRDSNavigateTWaypoints> ().currentWaypoint + i + 15, false, true);

@@ -36,8 +36,8 @@ public class LevelMode : MonoBehaviour {
 	private GameObject arrowGO;
 	
 	/// <summary>
-	/// Nothing in this class calls initialize; yourHealth is only set on the cop-chase path, and
-	/// Start reads it.
+	/// Nothing in this class calls initialize; yourHealth is only set on the cop-chase path, so
+	/// Start looks it up itself.
 	/// </summary>
 	public void initialize () {
 		
@@ -84,16 +84,14 @@ public class LevelMode : MonoBehaviour {
 		healthSlider = CustomUnitySingleton<GameHud>.Instance.healthSlider;
 		distanceLeft = CustomUnitySingleton<GameHud>.Instance.distanceLeft;
 		enemiesLeft = CustomUnitySingleton<GameHud>.Instance.enemiesLeft;
-		// This throws unless initialize has already run on the cop-chase path, because that is the
-		// only place yourHealth is set.
+		yourHealth = CustomUnitySingleton<GameHud>.Instance.playerHealth;
 		yourHealth.GetComponent<UnityEngine.UI.Slider>().value = playerMaxHealth;
 		yourHealth.GetComponent<UnityEngine.UI.Slider>().maxValue = playerMaxHealth;
 		
-		// The arrow is read from the player before player is looked up again, so initialize must
-		// already have set player.
-		arrowGO = player.transform.FindChild("Arrow").gameObject;
-		
+		// The player is looked up first, so this works whether or not initialize has run.
 		player = GameObject.FindGameObjectWithTag("Player");
+		
+		arrowGO = player.transform.FindChild("Arrow").gameObject;
 		
 		criminalsArray = GameObject.FindGameObjectsWithTag("AI");
 		

@@ -52,7 +52,7 @@ public class RigidbodyPauseCop : MonoBehaviour
 		else 
 		{
 			//ON
-			if((!pause && m_pausedState) || !copPause)
+			if(!pause && m_pausedState)
 			{
 			m_rigidbody.isKinematic = false;
 			

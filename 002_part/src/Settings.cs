@@ -16,11 +16,13 @@ public class Settings : MonoBehaviour
 	void OnEnable ()
 	{
 		musicToggle.isOn = SoundManager.Instance.musicEnabled;
-		// Listeners are added each time the panel is enabled, so after reopening, one change runs
-		// the handler more than once.
+		// Listeners are added each time the panel is enabled, so the previous ones are removed
+		// first, or after reopening one change would run the handler more than once.
+		musicToggle.onValueChanged.RemoveListener(updateMusic);
 		musicToggle.onValueChanged.AddListener(updateMusic);
 		
 		soundToggle.isOn = SoundManager.Instance.soundEnabled;
+		soundToggle.onValueChanged.RemoveListener(updateSound);
 		soundToggle.onValueChanged.AddListener(updateSound);
 	}
 

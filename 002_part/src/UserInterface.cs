@@ -175,7 +175,8 @@ public class UserInterface : CustomUnitySingleton<UserInterface> {
 
 	public void goToPanel(GameObject panel)
 	{
-		// Blocks a second navigation until the hide callback clears the lock.
+		// Blocks a second navigation until the hide callback clears the lock; with nothing to hide,
+		// or the panel already on top, it is cleared at once.
 		if (!interfaceLoked) {
 			interfaceLoked = true;
 			AnalyticsManager.Instance.changeScreen ("NavigateToPanel", new Dictionary<string, object> {
@@ -183,6 +184,7 @@ public class UserInterface : CustomUnitySingleton<UserInterface> {
 				{ "Panel", panel }
 			});
 			Action endAnim = delegate {
+				interfaceLoked = false;
 				panelList.Add (panel);
 				panelIndex++;
 				Utils.playTween (panel);
@@ -197,7 +199,8 @@ public class UserInterface : CustomUnitySingleton<UserInterface> {
 					panelList [panelIndex].SetActive (false);
 					endAnim ();
 				});
-			}
+			} else
+				interfaceLoked = false;
 		}
 	}
 

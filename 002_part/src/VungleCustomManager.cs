@@ -64,17 +64,17 @@ public class VungleCustomManager : PersistentLocalSingleton<VungleCustomManager>
 	
 	public void showVideo(string placement, Action onRewardAction){
 		// Assigned null first so the delegate can remove itself from the event.
-		Action onReward = null;
+		Action<double, double> onReward = null;
 
-		// Runs when the ad ends, with no completion check, so the reward is granted whether or not
-		// the video was watched to the end.
-		onReward = delegate {
-			Vungle.onAdEndedEvent -= onReward;
-			if(onRewardAction != null)
+		// Runs when the ad reports how long it was watched; the reward is granted only for a video
+		// watched to the end.
+		onReward = delegate(double watched, double length) {
+			Vungle.onAdViewedEvent -= onReward;
+			if(watched >= length && onRewardAction != null)
 				onRewardAction();
 		};
 		
-		Vungle.onAdEndedEvent += onReward;
+		Vungle.onAdViewedEvent += onReward;
 
 		Vungle.playAd(true, SystemInfo.deviceUniqueIdentifier, 6);
 	}
