@@ -9,10 +9,9 @@ using UnityEngine.UI;
 public class LevelClass : MonoBehaviour {
 
 	/// <summary>
-	/// Added to the remaining time each time a checkpoint is reached, so despite its name it counts
-	/// seconds, not distance.
+	/// Seconds added to the remaining time each time a checkpoint is reached.
 	/// </summary>
-	const float MAX_DISTANCE_CHECK = 25f;
+	const float CHECKPOINT_BONUS_SECONDS = 25f;
 
 	public bool criminalChaseBool;
 
@@ -326,7 +325,7 @@ public class LevelClass : MonoBehaviour {
 	/// currentCheckpoint reads the index each time it is used.
 	/// </summary>
 	public void goToNextCheckpointTrigger () {
-		timeCounter += MAX_DISTANCE_CHECK;
+		timeCounter += CHECKPOINT_BONUS_SECONDS;
 		game.playerHitCheckpoint();
 		game.checkpoinTimePanelScreen();
 		currentCheckpoint.gameObject.SetActive(false);
