@@ -48,7 +48,7 @@ public class CarHealth : MonoBehaviour {
 			// The body is looked up again because Start may not have run before the object was
 			// disabled.
 			body = gameObject.transform.FindChild("Body").gameObject;
-			GameObject tempBody = Instantiate(body, body.transform.position, body.transform.rotation) as GameObject;
+			GameObject tempBody = Instantiate(body, body.transform.position, body.transform.rotation);
 			tempBody.AddComponent<Rigidbody>();
 			tempBody.GetComponent<Rigidbody>().mass = 1000;
 			

@@ -328,7 +328,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
 		yield return new WaitForSeconds(0.1f);
 		if (currentLevel.playerHealth <= 0f)
 		{
-			GameObject particleSys = (GameObject)Instantiate(particleSystem);
+			GameObject particleSys = Instantiate(particleSystem);
 			particleSys.transform.position = player.transform.position;
 			failCriminal();
 		}
@@ -818,7 +818,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
 		bulletsNumber -= 1;
 		bulletsText.text = bulletsNumber.ToString();
 		Rigidbody bulletInstance;
-		bulletInstance = Instantiate(bulletPrefab, bulletSpawn.position, bulletSpawn.rotation) as Rigidbody;
+		bulletInstance = Instantiate(bulletPrefab, bulletSpawn.position, bulletSpawn.rotation);
 
 		bulletInstance.velocity = bulletSpawn.TransformDirection(Vector3.forward * bulletSpeed); // Adds velocity to the bullet
 		
@@ -857,8 +857,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
 
 	public void activateTrap()
 	{
-		Rigidbody trapInstance;
-		trapInstance = Instantiate((UnityEngine.Object)trapPrefab, trapSpawn.transform.position, trapSpawn.transform.rotation) as Rigidbody;
+		Instantiate(trapPrefab, trapSpawn.transform.position, trapSpawn.transform.rotation);
 		ActivateCollectible(0);
 		player.GetComponent<PlayerCollectiblesSystem>().collectedItem = false;
 	}
